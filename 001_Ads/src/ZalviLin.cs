@@ -1,4 +1,4 @@
-namespace Ads
+namespace JAds
 {
     public class AdsPlaceholder
     {

@@ -15,6 +15,7 @@ public class ChainedTrainRaycast : MonoBehaviour
 
     void LevelComplete()
     {
+        GameManager.instance.OnLevelCompleted();
     }
 
     // Update is called once per frame

@@ -25,7 +25,7 @@ public class CreatChain : MonoBehaviour {
 
         for (int i = 0; i < chains.Length; i++)
         {
-            if (i == 0 && i == chains.Length)
+            if (i < chains.Length - 1)
             {
                 chains[i].GetComponent<ConfigurableJoint>().connectedBody = chains[i + 1].GetComponent<Rigidbody>();
             }

@@ -42,7 +42,7 @@ public class JAdController : MonoBehaviour {
     {
        
 		DontDestroyOnLoad (gameObject);
-       	string url = "" + JAllIDS.urlxml;
+       	string url = "" + JAllIDS.GameDataXmlUrl;
 
 		WWW www = new WWW(url);
 		yield return www;
@@ -267,7 +267,7 @@ public class JAdController : MonoBehaviour {
 		}
 	}
 
-	private void showmv()
+	private void Showmv()
 	{
 		currentTime=timeToU-(Time.time-previousTimeu);
 		if(currentTime<=0)

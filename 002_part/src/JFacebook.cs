@@ -114,6 +114,9 @@ public class JFacebook : MonoBehaviour
 	{
 		if (SA.Common.Pattern.Singleton<SPFacebook>.Instance.IsLoggedIn) {
 			IsAuntificated = true;
+			if (JAllCalls.instance) {
+				JAllCalls.instance.CallBackSignInFacebook ();
+			}
 		}
 
 
@@ -139,11 +142,9 @@ public class JFacebook : MonoBehaviour
 		if (result.Error == null) {
 			IsUserInfoLoaded = true;
 
-			// The square image is requested, but the large one is read straight away, so the
-			// texture may not be loaded yet.
 			SA.Common.Pattern.Singleton<SPFacebook>.Instance.userInfo.LoadProfileImage (FB_ProfileImageSize.square);
 
-			Texture2D tex = SA.Common.Pattern.Singleton<SPFacebook>.Instance.userInfo.GetProfileImage (FB_ProfileImageSize.large);
+			Texture2D tex = SA.Common.Pattern.Singleton<SPFacebook>.Instance.userInfo.GetProfileImage (FB_ProfileImageSize.square);
 
 			// Passing a null texture here would throw when its width is read.
 			ConvertTextureToSprite (tex, out _UserProfileImage);

@@ -25,6 +25,7 @@ public class JFirebaseAnalytics : MonoBehaviour {
             
             Manager.StartTracking();
 			Analytics.Init ();
+			BuildEvent ();
         }
 	}
 

@@ -62,10 +62,8 @@ public class JFreeCredit : MonoBehaviour {
 
 	void OnApplicationFocus(bool focus) {
 		if (focus) {
-				// The subscribe button sets "YouTubeBy", which no case matches, so only the video
-				// branch can pay out.
 				switch (freeCreditType) {
-				case "YouTube":
+				case "YouTubeBy":
 					// Pays if the player was away at least 3 seconds, or on the second return
 					// after a short attempt.
 					if (Time.time >= nativeOutTime + 3 || subscriptionCount >= 1) {
@@ -84,14 +82,13 @@ public class JFreeCredit : MonoBehaviour {
 					}
 					break;
 				case "YouTubeVideo":
-					// Needs at least 20 seconds away. It adds 1000 coins although the toast says
-					// 50.
+					// Needs at least 20 seconds away.
 					if (Time.time >= nativeOutTime + 20) {
 						nativeOutTime = Time.time;
 					if(JNotification.instance){
 						JNotification.instance.ToastMessage("You just rewarded 50 coins for subscribing our channel");
 					}
-						GameData.SetCoins (GameData.GetCoins () + 1000);
+						GameData.SetCoins (GameData.GetCoins () + 50);
 					freeCreditType = string.Empty;
 				} else {
 					if(JNotification.instance){

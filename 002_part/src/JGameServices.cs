@@ -69,6 +69,7 @@ public class JGameServices : MonoBehaviour
             return;
         }
 
+        GooglePlayManager.ActionAchievementsLoaded += OnAchivmentsLoaded;
 		SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.ShowAchievementsUI();
     }
 

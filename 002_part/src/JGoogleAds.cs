@@ -33,7 +33,7 @@ public class JGoogleAds : MonoBehaviour
 
         // The IDs must be read before the init calls below, or they would start with empty IDs.
         BannersUnityId = JAds.JAllIDS.bannerId;
-        InterstitialUnityId = JAds.JAllIDS.intId;
+        InterstitialUnityId = JAds.JAllIDS.InterstitialAdId;
 
         if (!GoogleMobileAd.IsInited)
             GoogleMobileAd.Init();

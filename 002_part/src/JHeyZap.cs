@@ -50,7 +50,7 @@ public class JHeyZap : MonoBehaviour {
         isInitialize = true;
         // isInitialize is set even if Start fails, so later calls are not blocked by a failed
         // start.
-        HeyzapAds.Start(JAds.JAllIDS.heyId, HeyzapAds.FLAG_NO_OPTIONS);
+        HeyzapAds.Start(JAds.JAllIDS.HeyId, HeyzapAds.FLAG_NO_OPTIONS);
 
         AddListener();
     }

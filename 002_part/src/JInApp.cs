@@ -219,6 +219,8 @@ public class JInApp : MonoBehaviour {
 	}
 
 	public void RestorePurchases(){
+		AndroidInAppPurchaseManager.ActionRetrieveProducsFinished += OnRetrieveProductsFinised;
+		AndroidInAppPurchaseManager.Client.RetrieveProducDetails();
 	}
 
 	static private void UpdateStoreData() {		

@@ -185,6 +185,11 @@ public class PopUpManager : MonoBehaviour
 
     void OnShare()
     {
+        if (JAllCalls.instance)
+        {
+            JAllCalls.instance.Share();
+        }
+        OnClosePopUP();
     }
 
     void OnStore()

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows and hides the cross-promotion panels of the ad manager, and the free-credit panel of the
+/// current scene.
+/// </summary>
+public class JAdsHandler : MonoBehaviour {
+
+	public static JAdsHandler instance;
+
+	public GameObject cBanner, bigAd, moreGames, exitPage, exitPage2;
+
+	void Awake(){
+		instance = this;
+	}
+
+	public void ShowCBannerAds(){
+		cBanner.SetActive (true);
+	}
+
+	public void ShowCBigAds(){
+		bigAd.SetActive (true);
+	}
+
+	public void ShowMoreGame(){
+		moreGames.SetActive (true);
+	}
+
+	public void ShowExitPage(){
+		exitPage.SetActive (true);
+	}
+
+	public void ShowExitPage2(){
+		exitPage2.SetActive (true);
+	}
+
+	public void ShowFreeCredit(){
+		JFreeCredit freeCredit = FindObjectOfType<JFreeCredit> (true);
+		if (freeCredit) {
+			freeCredit.gameObject.SetActive (true);
+		}
+	}
+
+	public void HideAll(){
+		cBanner.SetActive (false);
+		bigAd.SetActive (false);
+		moreGames.SetActive (false);
+		exitPage.SetActive (false);
+		exitPage2.SetActive (false);
+		JFreeCredit freeCredit = FindObjectOfType<JFreeCredit> (true);
+		if (freeCredit) {
+			freeCredit.gameObject.SetActive (false);
+		}
+	}
+}
