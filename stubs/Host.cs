@@ -122,13 +122,13 @@ namespace UnityEngine
 		public static void Touch(TouchPhase phase, float x, float y) => Input.touches.Add(new Touch { phase = phase, position = new Vector2(x, y) });
 		public static void KeyUp(KeyCode key) => Input.keysUp.Add(key);
 
-		/// <summary>The active objects with their texts, one a line, indented under their parents.</summary>
+		/// <summary>The active objects that are not scaled to nothing, with their texts, one a line, indented under their parents.</summary>
 		public static string Look()
 		{
 			var lines = new List<string>();
 			void Add(GameObject go, int depth)
 			{
-				if (!go.activeSelf) return;
+				if (!go.activeSelf || go.transform.localScale.x == 0) return;
 				var text = go.GetComponent<Text>();
 				lines.Add(new string(' ', depth * 2) + go.name + (text && text.text != "" ? ": " + text.text : ""));
 				foreach (var child in go.transform.children) Add(child.gameObject, depth + 1);
