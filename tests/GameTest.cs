@@ -31,7 +31,11 @@ public abstract class GameTest : IDisposable
 		Scenes.Register();
 	}
 
-	public void Dispose() => listener?.Stop();
+	public void Dispose()
+	{
+		listener?.Stop();
+		Assert.Empty(Host.errors);
+	}
 
 	/// <summary>Serves the bundled ad XML, with the given replacements, from a loopback listener.</summary>
 	protected void ServeAdXml(string from, string to)

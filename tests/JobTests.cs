@@ -43,6 +43,8 @@ public class JobTests : GameTest
 		Host.Run(15);
 		JAdController.instance.ShowAd("levelcom");
 		Assert.Equal(1, Advertisement.shown);
+		JAdController.instance.LoadAd("menu");
+		Assert.Contains("ad  adfadfadf", Host.log);
 		JAdController.instance.ShowBanner();
 		Assert.True(admob.banners[0].IsOnScreen);
 		JAdController.instance.HideBanner();
@@ -282,6 +284,8 @@ public class JobTests : GameTest
 		Assert.True(GameData.IsLevelUnLock(2));
 		Assert.False(Active("Unlock2"));
 		Assert.Equal("You just unlock a new Level", TextOf("DescMiddle"));
+		Click("Yes");
+		Assert.Contains("[facebook] login", Host.log);
 		Click("Play2");
 		Assert.Equal(("GamePlay", 2), (Host.scene, GameData.GetLevel()));
 	}
