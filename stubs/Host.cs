@@ -176,7 +176,7 @@ namespace UnityEngine
 		{
 			if (!(c is MonoBehaviour mb)) return;
 			if (building != null) building.Add(mb);
-			else if (c.gameObject.activeInHierarchy && c.gameObject.components.Contains(c)) Awake(mb);
+			else if (c.gameObject.activeInHierarchy) Awake(mb);
 		}
 
 		internal static void Awaken(GameObject root)
