@@ -21,11 +21,12 @@ public class GameManager : MonoBehaviour
 
 	void Start()
 	{
+		int level = GameData.GetLevel();
 		for (int i = 0; i < levels.Length; i++)
 		{
-			levels[i].gameObject.SetActive(i == GameData.GetLevel() - 1);
+			levels[i].gameObject.SetActive(i == level - 1);
 		}
-		currentLevel = levels[GameData.GetLevel() - 1];
+		currentLevel = levels[level - 1];
 		currentLevel._AI = playerAndAISet._AI;
 		currentLevel.playerController = playerAndAISet.playerController;
 		currentLevel.playerController.transform.position = currentLevel.spawnPoint.transform.position;
