@@ -35,10 +35,7 @@ public class JAdsHandler : MonoBehaviour {
 	}
 
 	public void ShowFreeCredit(){
-		JFreeCredit freeCredit = FindObjectOfType<JFreeCredit> (true);
-		if (freeCredit) {
-			freeCredit.gameObject.SetActive (true);
-		}
+		SetFreeCreditActive (true);
 	}
 
 	public void HideAll(){
@@ -47,9 +44,14 @@ public class JAdsHandler : MonoBehaviour {
 		moreGames.SetActive (false);
 		exitPage.SetActive (false);
 		exitPage2.SetActive (false);
+		SetFreeCreditActive (false);
+	}
+
+	// The free-credit panel belongs to the current scene, so it is looked up, hidden or not.
+	void SetFreeCreditActive(bool active){
 		JFreeCredit freeCredit = FindObjectOfType<JFreeCredit> (true);
 		if (freeCredit) {
-			freeCredit.gameObject.SetActive (false);
+			freeCredit.gameObject.SetActive (active);
 		}
 	}
 }
