@@ -178,4 +178,19 @@ public class RuleTests : GameTest
 		Assert.False(Active("LevelComplete"));
 		Assert.False(GameData.IsLevelUnLock(2));
 	}
+
+	[Fact]
+	public void TrainFinishCompletesTheLevelOncePerPlay()
+	{
+		ToMenu();
+		Host.Run(10);
+		Click("Play1");
+		Host.Run(9);
+		Assert.True(Active("LevelComplete"));
+		Assert.Equal(1, Advertisement.shown);
+		GameData.SetLevelLockTo("false", 2);
+		Host.Run(45);
+		Assert.False(GameData.IsLevelUnLock(2));
+		Assert.Equal(1, Advertisement.shown);
+	}
 }

@@ -41,6 +41,7 @@ public class GameManager : MonoBehaviour
 
 	public void OnLevelCompleted()
 	{
+		if (levelCompletePanel.activeSelf) return;
 		GameData.SetLevelLockTo("true", GameData.GetLevel() + 1);
 		levelCompletePanel.SetActive(true);
 		if (JAllCalls.instance)
