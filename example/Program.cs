@@ -2,7 +2,9 @@
 using System;
 using System.Globalization;
 using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
 
+if (args.Length > 0) JAds.JAllIDS.GameDataXmlUrl = args[0];
 Scenes.Register();
 Host.Load("Splash");
 Host.Frame();
@@ -23,6 +25,16 @@ while ((line = Console.ReadLine()) != null)
 		case "away":
 			Host.Away(float.Parse(arg, CultureInfo.InvariantCulture));
 			break;
+		case "touch":
+			var touch = arg.Split(' ');
+			Host.Touch(Enum.Parse<TouchPhase>(touch[0], true), float.Parse(touch[1], CultureInfo.InvariantCulture), float.Parse(touch[2], CultureInfo.InvariantCulture));
+			Host.Frame();
+			Console.WriteLine(Axis("Horizontal") + ", " + Axis("Vertical"));
+			break;
+		case "key":
+			Host.KeyUp(Enum.Parse<KeyCode>(arg, true));
+			Host.Frame();
+			break;
 		case "look":
 			Console.WriteLine(Host.Look());
 			break;
@@ -31,7 +43,10 @@ while ((line = Console.ReadLine()) != null)
 		case "":
 			break;
 		default:
-			Console.WriteLine("commands: click NAME, wait SECONDS, away SECONDS, look, quit");
+			Console.WriteLine("commands: click NAME, wait SECONDS, away SECONDS, touch PHASE X Y, key NAME, look, quit");
 			break;
 	}
 }
+
+// The axis as the game reads it; adding 0 prints -0 as 0.
+static string Axis(string name) => name + " " + (CrossPlatformInputManager.GetAxis(name) + 0f).ToString(CultureInfo.InvariantCulture);

@@ -18,6 +18,7 @@ namespace Heyzap
 		public static bool OnBackPressed()
 		{
 			backPresses++;
+			Debug.Log("[heyzap] back pressed");
 			return false;
 		}
 	}
