@@ -177,6 +177,7 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
+		public Vector3 localEulerAngles;
 
 		public Vector3 position
 		{
@@ -195,7 +196,16 @@ namespace UnityEngine
 			position = world;
 		}
 
-		public Vector3 TransformDirection(Vector3 direction) => direction;
+		/// <summary>Turns a local direction to world space: this transform's rotation (z, then x, then y, in degrees, as
+		/// Unity applies Euler angles), then its parents'. Positions of children do not follow a parent's rotation.</summary>
+		public Vector3 TransformDirection(Vector3 d)
+		{
+			double r = Math.PI / 180, x = localEulerAngles.x * r, y = localEulerAngles.y * r, z = localEulerAngles.z * r;
+			d = new Vector3((float)(d.x * Math.Cos(z) - d.y * Math.Sin(z)), (float)(d.x * Math.Sin(z) + d.y * Math.Cos(z)), d.z);
+			d = new Vector3(d.x, (float)(d.y * Math.Cos(x) - d.z * Math.Sin(x)), (float)(d.y * Math.Sin(x) + d.z * Math.Cos(x)));
+			d = new Vector3((float)(d.x * Math.Cos(y) + d.z * Math.Sin(y)), d.y, (float)(d.z * Math.Cos(y) - d.x * Math.Sin(y)));
+			return parentTransform is null ? d : parentTransform.TransformDirection(d);
+		}
 	}
 
 	public class RectTransform : Transform

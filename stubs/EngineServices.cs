@@ -12,6 +12,8 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
+		/// <summary>Real seconds since launch: unscaled, and still counting while the game is in the background.</summary>
+		public static float realtimeSinceStartup { get; internal set; }
 	}
 
 	public static class Random

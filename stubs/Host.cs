@@ -57,6 +57,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
+			Time.realtimeSinceStartup += step;
 			var answers = later;
 			later = new List<Action>();
 			foreach (var answer in answers) Guard(answer);
@@ -111,15 +112,16 @@ namespace UnityEngine
 			foreach (var mb in Behaviours()) Call(mb, "OnApplicationFocus", focus);
 		}
 
-		/// <summary>The player leaves the game for a while and comes back.</summary>
+		/// <summary>The player leaves the game for a while and comes back: in the background no frame runs and game
+		/// time stands still, as on a phone; only real time passes.</summary>
 		public static void Away(float seconds)
 		{
 			Focus(false);
-			Run(seconds);
+			Time.realtimeSinceStartup += seconds;
 			Focus(true);
 		}
 
-		public static void Touch(TouchPhase phase, float x, float y) => Input.touches.Add(new Touch { phase = phase, position = new Vector2(x, y) });
+		public static void Touch(TouchPhase phase, float x, float y, int finger = 0) => Input.touches.Add(new Touch { fingerId = finger, phase = phase, position = new Vector2(x, y) });
 		public static void KeyUp(KeyCode key) => Input.keysUp.Add(key);
 
 		/// <summary>The active objects that are not scaled to nothing, with their texts, one a line, indented under their parents.</summary>
@@ -153,7 +155,7 @@ namespace UnityEngine
 			Input.touches.Clear();
 			Input.keysUp.Clear();
 			PlayerPrefs.DeleteAll();
-			Time.time = Time.deltaTime = 0f;
+			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
 			Time.timeScale = 1f;
 			RenderSettings.skybox = new Material();
 			pendingScene = scene = null;
@@ -324,13 +326,19 @@ namespace UnityEngine
 			{
 				if (go.activeInHierarchy) ActiveChanged(go, false);
 				foreach (var child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+				foreach (var c in go.components.ToArray())
+					if (c is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy");
 				foreach (var c in go.components) c.destroyed = true;
 				go.transform.parent?.children.Remove(go.transform);
 				objects.Remove(go);
 			}
 			else if (target is Component c)
 			{
-				if (c is MonoBehaviour mb && mb.awoken && mb.enabled && c.gameObject.activeInHierarchy) Call(mb, "OnDisable");
+				if (c is MonoBehaviour mb && mb.awoken)
+				{
+					if (mb.enabled && c.gameObject.activeInHierarchy) Call(mb, "OnDisable");
+					Call(mb, "OnDestroy");
+				}
 				c.gameObject.components.Remove(c);
 			}
 			target.destroyed = true;

@@ -54,6 +54,10 @@ public class JobTests : GameTest
 		JAllCalls.instance.ShowDirectAds();
 		JAdController.instance.ShowAd("menu");
 		Assert.Equal(1, admob.interstitialsShown);
+		Host.Load("Splash");
+		Host.Run(1);
+		Assert.Equal(2, admob.banners.Count);
+		Assert.Same(admob.banners[1], JGoogleAds.registerdBanners["banner_AdManager"]);
 	}
 
 	[Fact]
@@ -88,11 +92,14 @@ public class JobTests : GameTest
 	public void RewardVideo()
 	{
 		ToMenu();
+		var admob = Singleton<AndroidAdMobController>.Instance;
+		int interstitials = admob.interstitialsShown;
 		Assert.True(Host.Click("FreeCoins"));
 		Assert.Equal("LOADING", TextOf("Title"));
 		Assert.True(Active("Retry"));
 		Host.Frame();
 		Assert.Equal(250, GameData.GetCoins());
+		Assert.Equal((1, interstitials), (Advertisement.shown, admob.interstitialsShown));
 		Assert.Equal("You just reward some Coins", TextOf("DescMiddle"));
 	}
 
@@ -212,6 +219,11 @@ public class JobTests : GameTest
 		JNotification.instance.ShowNotificationPopUp();
 		Assert.Equal("hi", Toasts.Single());
 		Assert.Single(notifications.popups);
+		Host.Load("Splash");
+		Host.Run(1);
+		Host.Load("Splash");
+		Host.Run(1);
+		Assert.Equal(new[] { 6, 7, 8 }, notifications.scheduled.Keys.OrderBy(k => k));
 	}
 
 	[Fact]
@@ -408,6 +420,13 @@ public class JobTests : GameTest
 		Host.Run(0.5f);
 		Assert.True(Active("LevelComplete"));
 		Assert.True(GameData.IsLevelUnLock(2));
+		Start("GamePlay");
+		train = Object.FindObjectOfType<ChainedTrainMovement>(false);
+		train.transform.localEulerAngles = new Vector3(0, 90, 0);
+		GameObject.Find("ChainedTrainStopper").transform.position = new Vector3(160, 0, 0);
+		Host.Run(3);
+		Assert.True(train.isBrake);
+		Assert.InRange(train.transform.position.x, 107, 109);
 	}
 
 	[Fact]
@@ -471,6 +490,20 @@ public class JobTests : GameTest
 		Host.Touch(TouchPhase.Ended, 1000, 600);
 		Host.Frame();
 		Assert.Equal((0f, 0f), (CrossPlatformInputManager.GetAxis("Horizontal"), CrossPlatformInputManager.GetAxis("Vertical")));
+		var area = GameObject.Find("JoystickArea");
+		area.SetActive(false);
+		area.SetActive(true);
+		Host.Touch(TouchPhase.Began, 800, 400);
+		Host.Frame();
+		Host.Touch(TouchPhase.Moved, 850, 400);
+		Host.Frame();
+		Host.Touch(TouchPhase.Began, 200, 400, 1);
+		Host.Frame();
+		Host.Touch(TouchPhase.Moved, 300, 500, 1);
+		Host.Frame();
+		Host.Touch(TouchPhase.Ended, 300, 500, 1);
+		Host.Frame();
+		Assert.Equal(0.5f, CrossPlatformInputManager.GetAxis("Horizontal"), 3);
 	}
 
 	[Fact]
@@ -498,6 +531,15 @@ public class JobTests : GameTest
 		var box = new GameObject("Crate");
 		box.AddComponent<Collider>();
 		box.transform.position = GameObject.Find("DebugRay").transform.position + new Vector3(0, 0, 6);
+		Host.Frame();
+		Assert.Contains("Found an object - distance: 5.5", Host.log);
+		var ray = GameObject.Find("DebugRay").transform;
+		ray.localEulerAngles = new Vector3(0, 90, 0);
+		box.transform.position = ray.position + new Vector3(0, 0, 6);
+		Host.log.Clear();
+		Host.Frame();
+		Assert.DoesNotContain(Host.log, line => line.StartsWith("Found an object"));
+		box.transform.position = ray.position + new Vector3(6, 0, 0);
 		Host.Frame();
 		Assert.Contains("Found an object - distance: 5.5", Host.log);
 	}

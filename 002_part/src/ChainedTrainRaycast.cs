@@ -27,7 +27,7 @@ public class ChainedTrainRaycast : MonoBehaviour
 
         // Only the nearest collider within 50 units is checked, so a closer object hides a stopper
         // behind it.
-        if (Physics.Raycast(transform.position, Vector3.forward, out hit, dist))
+        if (Physics.Raycast(transform.position, fwd, out hit, dist))
         {
             // Matching is by exact GameObject name, so renaming a scene object stops the brake.
             if (hit.collider.gameObject.name == "ChainedTrainStopper")

@@ -4,13 +4,15 @@ using System.Collections;
 public class FinishZone : MonoBehaviour {
 
     public GameObject[] effectObjs;
+    private bool isReached;
 
     void OnTriggerEnter(Collider other)
     {
-        // Any car controller or Player-tagged collider triggers this, and each entry starts
-        // another coroutine.
-        if (other.GetComponent<RCC_CarControllerV3>() || other.tag == "Player")
+        // Any car controller or Player-tagged collider triggers this; only the first entry starts
+        // the effects and the completion.
+        if (!isReached && (other.GetComponent<RCC_CarControllerV3>() || other.tag == "Player"))
         {
+            isReached = true;
             StartCoroutine(EnableEffects());
         }
     }

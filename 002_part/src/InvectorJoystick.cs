@@ -190,6 +190,6 @@ public class InvectorJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHa
 
 	void OnEnable()
 	{
-
+		CreateVirtualAxes();
 	}
 }

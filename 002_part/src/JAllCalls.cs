@@ -324,12 +324,12 @@ public class JAllCalls : MonoBehaviour {
 	public void OnYoutubeSubscribeBy(){
 		// Records when the app was left for the subscribe page, so the return can be timed in
 		// OnApplicationFocus.
-		nativeOutTime = Time.time;
+		nativeOutTime = Time.realtimeSinceStartup;
 		freeCreditType = "YouTubeBy";
 		Application.OpenURL (JAllIDS.youtubesubUrl);
 	}
 	public void OnYoutubeSubscribeClick(){
-		nativeOutTime = Time.time;
+		nativeOutTime = Time.realtimeSinceStartup;
 		freeCreditType = "YouTube";
 		Application.OpenURL (JAllIDS.youtubesubUrl);
 	}
@@ -340,8 +340,8 @@ public class JAllCalls : MonoBehaviour {
 			case "YouTube":
 				// Counts as subscribed only if the player was away at least 3 seconds; returning
 				// sooner shows a retry toast instead.
-				if (Time.time >= nativeOutTime + 3) {
-					nativeOutTime = Time.time;
+				if (Time.realtimeSinceStartup >= nativeOutTime + 3) {
+					nativeOutTime = Time.realtimeSinceStartup;
 					SetIsSubscribeChannelTo ("true");
 					if (Menu.instance) {
 						Menu.instance.CallBackOnYouTubeSubscripe ();
@@ -364,8 +364,8 @@ public class JAllCalls : MonoBehaviour {
 				}
 				break;
 			case "YouTubeBy":
-				if (Time.time >= nativeOutTime + 3) {
-					nativeOutTime = Time.time;
+				if (Time.realtimeSinceStartup >= nativeOutTime + 3) {
+					nativeOutTime = Time.realtimeSinceStartup;
 					if (JNotification.instance) {
 						JNotification.instance.ToastMessage ("You just rewarded 1,000 coins for subscribing our channel");
 					}

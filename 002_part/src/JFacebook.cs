@@ -40,11 +40,18 @@ public class JFacebook : MonoBehaviour
 		SA.Common.Pattern.Singleton<SPFacebook>.Instance.Init ();
 	}
 
+	void OnDestroy ()
+	{
+		SPFacebook.OnInitCompleteAction -= OnInit;
+		SPFacebook.OnFocusChangedAction -= OnFocusChanged;
+		SPFacebook.OnAuthCompleteAction -= OnAuth;
+	}
+
 	public void SignIn ()
 	{
 		if (SA.Common.Pattern.Singleton<SPFacebook>.Instance.IsInited) {
-			// The auth handler is added on every call and never removed, so repeated sign-ins
-			// stack duplicate OnAuth calls.
+			// Removed before it is added, so repeated sign-ins keep one OnAuth handler.
+			SPFacebook.OnAuthCompleteAction -= OnAuth;
 			SPFacebook.OnAuthCompleteAction += OnAuth;
 			SA.Common.Pattern.Singleton<SPFacebook>.Instance.Login ();
 		} else {
@@ -146,8 +153,11 @@ public class JFacebook : MonoBehaviour
 
 			Texture2D tex = SA.Common.Pattern.Singleton<SPFacebook>.Instance.userInfo.GetProfileImage (FB_ProfileImageSize.square);
 
-			// Passing a null texture here would throw when its width is read.
-			ConvertTextureToSprite (tex, out _UserProfileImage);
+			// The image is null until its download has finished; the sprite is made only from a
+			// loaded texture, as a null one would throw when its width is read.
+			if (tex != null) {
+				ConvertTextureToSprite (tex, out _UserProfileImage);
+			}
 
 
 		} else {

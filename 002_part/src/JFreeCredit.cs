@@ -50,12 +50,12 @@ public class JFreeCredit : MonoBehaviour {
 		freeCreditType = "YouTubeBy";
 		// The time of leaving is stored so OnApplicationFocus can measure how long the player was
 		// away.
-		nativeOutTime = Time.time;
+		nativeOutTime = Time.realtimeSinceStartup;
 		Application.OpenURL(JAds.JAllIDS.youtubesubUrl);
 	}
 
 	public void WatchYouTubeVideo(){
-		nativeOutTime = Time.time;
+		nativeOutTime = Time.realtimeSinceStartup;
 		freeCreditType = "YouTubeVideo";
 		Application.OpenURL(youTubeVideoUrl[Random.Range(0, youTubeVideoUrl.Length)]);
 	}
@@ -66,8 +66,8 @@ public class JFreeCredit : MonoBehaviour {
 				case "YouTubeBy":
 					// Pays if the player was away at least 3 seconds, or on the second return
 					// after a short attempt.
-					if (Time.time >= nativeOutTime + 3 || subscriptionCount >= 1) {
-						nativeOutTime = Time.time;
+					if (Time.realtimeSinceStartup >= nativeOutTime + 3 || subscriptionCount >= 1) {
+						nativeOutTime = Time.realtimeSinceStartup;
 					JAllCalls.SetIsSubscribeChannelTo("true");
 					if(JNotification.instance){
 						JNotification.instance.ToastMessage("You just rewarded 1,000 coins for subscribing our channel");
@@ -83,8 +83,8 @@ public class JFreeCredit : MonoBehaviour {
 					break;
 				case "YouTubeVideo":
 					// Needs at least 20 seconds away.
-					if (Time.time >= nativeOutTime + 20) {
-						nativeOutTime = Time.time;
+					if (Time.realtimeSinceStartup >= nativeOutTime + 20) {
+						nativeOutTime = Time.realtimeSinceStartup;
 					if(JNotification.instance){
 						JNotification.instance.ToastMessage("You just rewarded 50 coins for subscribing our channel");
 					}

@@ -32,8 +32,14 @@ public class JGameServices : MonoBehaviour
 
     void Start()
     {
-		// Never unsubscribed, so a second instance would also receive the connection results.
+		// Unsubscribed in OnDestroy; while a second instance lives, it also receives the connection
+		// results.
 		GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;   
+	}
+
+	void OnDestroy()
+	{
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
 	}
 
 	public bool IsConnected(){
@@ -110,9 +116,10 @@ public class JGameServices : MonoBehaviour
 
 	public void SetGPlus(float x, float y){
 
-		// A new native button is created on every call and starts hidden; ShowGPlus must be called
-		// to show it.
-		PlusButton = new AN_PlusButton (PlusUrl, AN_PlusBtnSize.SIZE_STANDARD, AN_PlusBtnAnnotation.ANNOTATION_BUBBLE);
+		// The native button is created on the first call and placed again on later ones; it starts
+		// hidden, and ShowGPlus must be called to show it.
+		if (PlusButton == null)
+			PlusButton = new AN_PlusButton (PlusUrl, AN_PlusBtnSize.SIZE_STANDARD, AN_PlusBtnAnnotation.ANNOTATION_BUBBLE);
 		PlusButton.SetGravity (TextAnchor.UpperLeft);
 		// Positions are cut to whole pixels, so 10.9 becomes 10.
 		PlusButton.SetPosition ((int)x, (int)y);

@@ -68,9 +68,8 @@ public class JGoogleAds : MonoBehaviour
 
             this.banner = SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.CreateAdBanner(this.anchor, this.size);
 
-            // Dictionary.Add throws if another object with the same GameObject name has already
-            // registered a banner.
-            JGoogleAds.registerdBanners.Add(this.sceneBannerId, this.banner);
+            // Keyed by GameObject name: a later object of the same name takes the entry over.
+            JGoogleAds.registerdBanners[this.sceneBannerId] = this.banner;
 
             // Set after creation, so the banner loads but stays hidden until ShowBanner runs.
             this.banner.ShowOnLoad = false;
@@ -83,7 +82,7 @@ public class JGoogleAds : MonoBehaviour
         if (this.banner == null)
         {
             this.banner = SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.CreateAdBanner(this.anchor, this.size);
-            JGoogleAds.registerdBanners.Add(this.sceneBannerId, this.banner);
+            JGoogleAds.registerdBanners[this.sceneBannerId] = this.banner;
         }
 
         // A banner that is still loading is not shown here; ShowBanner has to be called again once

@@ -45,7 +45,7 @@ public class JNotification : MonoBehaviour {
 
 	public void ClearHoursNotification(){
 		for(int i = 0; i < nIds.Length; i++){
-			Singleton< UM_NotificationController >.Instance.CancelLocalNotification(nIds[i]);
+			Singleton< UM_NotificationController >.Instance.CancelLocalNotification(PlayerPrefs.GetInt("NotificationId" + nIds[i], nIds[i]));
 		}
 	}
 
@@ -59,6 +59,8 @@ public class JNotification : MonoBehaviour {
 	public void ScheduleLocalNotification(string msg, int _seconds, int id) {
 
 		LastNotificationId = Singleton< UM_NotificationController >.Instance.ScheduleLocalNotification(Application.productName, msg, _seconds);
+		// Kept under its slot across launches, so the next launch cancels the id the controller gave.
+		PlayerPrefs.SetInt("NotificationId" + id, LastNotificationId);
 	}
 
 	

@@ -46,8 +46,9 @@ public class JUnityAds : MonoBehaviour {
 		
 		ShowOptions options = new ShowOptions();
 		options.resultCallback = HandleShowResults;
+		bool isReady = Advertisement.IsReady ();
 		Advertisement.Show(zoneId, options);
-		if (!Advertisement.IsReady () && JAllCalls.instance) {
+		if (!isReady && JAllCalls.instance) {
 			JAllCalls.instance.ShowDirectAds();
 		}
 

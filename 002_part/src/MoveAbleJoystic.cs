@@ -6,6 +6,7 @@ public class MoveAbleJoystic : MonoBehaviour
 	private RectTransform theTransform;
 	private InvectorJoystick joystic;
 	private bool isStarted = false;
+	private int fingerId;
 
 	private void Start()
 	{
@@ -19,8 +20,8 @@ public class MoveAbleJoystic : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only one touch drives the stick at a time; isStarted blocks new touches until an end phase
-	/// arrives.
+	/// Only one touch drives the stick at a time: the finger that placed it. isStarted blocks new
+	/// touches until that finger ends or is cancelled.
 	/// </summary>
 	private void Update()
 	{
@@ -41,14 +42,15 @@ public class MoveAbleJoystic : MonoBehaviour
 				if (Input.GetTouch(i).position.x > Screen.width / 2)
 				{
 					isStarted = true;
+					fingerId = Input.GetTouch(i).fingerId;
 					theTransform.anchoredPosition = new Vector2(Input.GetTouch(i).position.x, Input.GetTouch(i).position.y);
 					joystic.SendMessage("StartOver");
 
 				}
 
 			}
-			if (isStarted)
-				if (Input.GetTouch(i).phase == TouchPhase.Ended)
+			if (isStarted && Input.GetTouch(i).fingerId == fingerId)
+				if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
 				{
 					isStarted = false;
 					joystic.SendMessage("StopOver");

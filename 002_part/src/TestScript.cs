@@ -14,7 +14,7 @@ public class TestScript : MonoBehaviour {
 
         // Only the nearest hit within 10 units is reported, and it is logged every frame while
         // something is there.
-        if (Physics.Raycast(transform.position, Vector3.forward, out hit, 10))            
+        if (Physics.Raycast(transform.position, fwd, out hit, 10))            
         {
             print("Found an object - distance: " + hit.distance);
         }
