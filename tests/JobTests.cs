@@ -530,10 +530,10 @@ public class JobTests : GameTest
 		Assert.DoesNotContain(Host.log, line => line.StartsWith("Found an object"));
 		var box = new GameObject("Crate");
 		box.AddComponent<Collider>();
-		box.transform.position = GameObject.Find("DebugRay").transform.position + new Vector3(0, 0, 6);
+		var ray = GameObject.Find("DebugRay").transform;
+		box.transform.position = ray.position + new Vector3(0, 0, 6);
 		Host.Frame();
 		Assert.Contains("Found an object - distance: 5.5", Host.log);
-		var ray = GameObject.Find("DebugRay").transform;
 		ray.localEulerAngles = new Vector3(0, 90, 0);
 		box.transform.position = ray.position + new Vector3(0, 0, 6);
 		Host.log.Clear();
