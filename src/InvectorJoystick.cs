@@ -109,7 +109,7 @@ public class InvectorJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHa
 		}
 		// Clamped to a circle of radius MovementRange around the rest position, so axis values
 		// stay within -1..1 in length.
-		transform.position = Vector3.ClampMagnitude(new Vector3(newPos.x, newPos.y, newPos.z), MovementRange) + m_StartPos;
+		transform.position = Vector3.ClampMagnitude(newPos, MovementRange) + m_StartPos;
 		UpdateVirtualAxes(transform.position);
 	}
 
@@ -167,7 +167,7 @@ public class InvectorJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHa
 			int delta = (int)(movePosition.y - m_StartPos.y);
 			newPos.y = delta;
 		}
-		transform.position = Vector3.ClampMagnitude(new Vector3(newPos.x, newPos.y, newPos.z), MovementRange) + m_StartPos;
+		transform.position = Vector3.ClampMagnitude(newPos, MovementRange) + m_StartPos;
 		UpdateVirtualAxes(transform.position);
 	}
 

@@ -42,9 +42,8 @@ public class JAdController : MonoBehaviour {
     {
        
 		DontDestroyOnLoad (gameObject);
-       	string url = "" + JAllIDS.GameDataXmlUrl;
 
-		WWW www = new WWW(url);
+		WWW www = new WWW(JAllIDS.GameDataXmlUrl);
 		yield return www;
 		if(www.error==null){
 			
@@ -61,7 +60,7 @@ public class JAdController : MonoBehaviour {
 			// Expects a root element named GameName with an ads child; a missing node or attribute
 			// throws here and the rest of setup is skipped, so the bundled copy must carry every
 			// attribute read below.
-			node1 = xmldoc.SelectNodes ("GameName" + "/ads")[0];
+			node1 = xmldoc.SelectNodes ("GameName/ads")[0];
 			nodeVal [0] = node1.Attributes.GetNamedItem ("menu").Value;
 			nodeVal [1] = node1.Attributes.GetNamedItem ("levelsel").Value;
 			nodeVal [2] = node1.Attributes.GetNamedItem ("levelcom").Value;
@@ -96,7 +95,7 @@ public class JAdController : MonoBehaviour {
 			xmldoc.LoadXml (saved_xml.text);
 			GetComponent<BigAd2017> ().Initialize (xmldoc);
 			GetComponent<JMoreGameList> ().Initialize (xmldoc);
-			node1 = xmldoc.SelectNodes ("GameName" + "/ads")[0];
+			node1 = xmldoc.SelectNodes ("GameName/ads")[0];
 			nodeVal [0] = node1.Attributes.GetNamedItem ("menu").Value;
 			nodeVal [1] = node1.Attributes.GetNamedItem ("levelsel").Value;
 			nodeVal [2] = node1.Attributes.GetNamedItem ("levelcom").Value;

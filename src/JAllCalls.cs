@@ -74,12 +74,7 @@ public class JAllCalls : MonoBehaviour {
 			JGameServices.instance.SetGPlus (xval, yval);
 		}
 	}
-	/// <summary>
-	/// The x and y passed in are used; the screen-based values computed here are ignored.
-	/// </summary>
 	public void SetGPlus(float x,float y){
-		float xval = Screen.width * 0.005f;
-		float yval = Screen.height * 0.9f;
 		if (JGameServices.instance) {
 			JGameServices.instance.SetGPlus (x,y);
 		}

@@ -32,7 +32,7 @@ public class JFirebaseAnalytics : MonoBehaviour {
 	void BuildEvent(){
 
         Manager.Client.CreateHit(HitType.PAGEVIEW);
-        Manager.Client.SetDocumentHostName("" + Application.identifier);
+        Manager.Client.SetDocumentHostName(Application.identifier);
         Manager.Client.SetDocumentPath("/home");
         Manager.Client.SetDocumentTitle("homepage");
 		Manager.Client.Send ();

@@ -43,7 +43,7 @@ public class MoveAbleJoystic : MonoBehaviour
 				{
 					isStarted = true;
 					fingerId = Input.GetTouch(i).fingerId;
-					theTransform.anchoredPosition = new Vector2(Input.GetTouch(i).position.x, Input.GetTouch(i).position.y);
+					theTransform.anchoredPosition = Input.GetTouch(i).position;
 					joystic.SendMessage("StartOver");
 
 				}
