@@ -6,11 +6,11 @@ public class CreatChain : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        AddConfiquarableJoint();
+        AddConfigurableJoint();
 
     }
 
-    void AddConfiquarableJoint()
+    void AddConfigurableJoint()
     {
         for (int i = 0; i < chains.Length; i++)
         {

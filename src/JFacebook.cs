@@ -10,14 +10,14 @@ public class JFacebook : MonoBehaviour
 
 	public static JFacebook instance;
 
-	bool IsAuntificated = false;
+	bool IsAuthenticated = false;
 	bool IsUserInfoLoaded = false;
 	[HideInInspector]
 	public Image fbUserImage;
 	[HideInInspector]
 	public Sprite _UserProfileImage;
 
-	bool IsFrindsInfoLoaded = false;
+	bool IsFriendsInfoLoaded = false;
 
 	string title = "Hello";
 	string message = "Play with me";
@@ -120,7 +120,7 @@ public class JFacebook : MonoBehaviour
 	void OnAuth (FB_Result result)
 	{
 		if (SA.Common.Pattern.Singleton<SPFacebook>.Instance.IsLoggedIn) {
-			IsAuntificated = true;
+			IsAuthenticated = true;
 			if (JAllCalls.instance) {
 				JAllCalls.instance.CallBackSignInFacebook ();
 			}
@@ -182,7 +182,7 @@ public class JFacebook : MonoBehaviour
 				u.LoadProfileImage (FB_ProfileImageSize.square);
 			}
 
-			IsFrindsInfoLoaded = true;
+			IsFriendsInfoLoaded = true;
 
 		} else {
 			Debug.Log ("Opps, friends data load failed, something was wrong");

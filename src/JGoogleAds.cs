@@ -11,7 +11,7 @@ public class JGoogleAds : MonoBehaviour
 
     public static JGoogleAds instance;
 
-    private static Dictionary<string, GoogleMobileAdBanner> _refisterdBanners = null;
+    private static Dictionary<string, GoogleMobileAdBanner> _registeredBanners = null;
     private GoogleMobileAdBanner banner;
 
     private string BannersUnityId = string.Empty;
@@ -69,7 +69,7 @@ public class JGoogleAds : MonoBehaviour
             this.banner = SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.CreateAdBanner(this.anchor, this.size);
 
             // Keyed by GameObject name: a later object of the same name takes the entry over.
-            JGoogleAds.registerdBanners[this.sceneBannerId] = this.banner;
+            JGoogleAds.registeredBanners[this.sceneBannerId] = this.banner;
 
             // Set after creation, so the banner loads but stays hidden until ShowBanner runs.
             this.banner.ShowOnLoad = false;
@@ -82,7 +82,7 @@ public class JGoogleAds : MonoBehaviour
         if (this.banner == null)
         {
             this.banner = SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.CreateAdBanner(this.anchor, this.size);
-            JGoogleAds.registerdBanners[this.sceneBannerId] = this.banner;
+            JGoogleAds.registeredBanners[this.sceneBannerId] = this.banner;
         }
 
         // A banner that is still loading is not shown here; ShowBanner has to be called again once
@@ -112,15 +112,15 @@ public class JGoogleAds : MonoBehaviour
     /// <summary>
     /// Shared across every instance and scene for the whole app session and created on first use.
     /// </summary>
-    public static Dictionary<string, GoogleMobileAdBanner> registerdBanners
+    public static Dictionary<string, GoogleMobileAdBanner> registeredBanners
     {
         get
         {
-            if (_refisterdBanners == null)
+            if (_registeredBanners == null)
             {
-                _refisterdBanners = new Dictionary<string, GoogleMobileAdBanner>();
+                _registeredBanners = new Dictionary<string, GoogleMobileAdBanner>();
             }
-            return _refisterdBanners;
+            return _registeredBanners;
         }
     }
 

@@ -21,7 +21,7 @@ public class ObjectSpawner : MonoBehaviour {
 	IEnumerator LoadObjects()
 	{
 		yield return new WaitForSeconds (spawnTime);
-		GameObject obj = IsAvaiable ();
+		GameObject obj = GetAvailableObject ();
 		if (obj == null) 
 		{
 			obj = Instantiate (objToSpawn) as GameObject;
@@ -30,12 +30,12 @@ public class ObjectSpawner : MonoBehaviour {
 		obj.transform.position = spawnPoint [Random.Range (0, spawnPoint.Length)].transform.position;
 		obj.transform.localScale = new Vector3 (Random.Range (0.5f, 1.1f), Random.Range (0.5f, 1.1f), Random.Range (0.5f, 1.1f));
 		obj.SetActive (true);
-		// Each object is hidden after 8 seconds, which lets IsAvaiable hand it out again.
+		// Each object is hidden after 8 seconds, which lets GetAvailableObject hand it out again.
 		StartCoroutine (DisableThis(obj,8));
 		StartCoroutine (LoadObjects ());
 	}
 
-	private GameObject IsAvaiable()
+	private GameObject GetAvailableObject()
 	{
 		foreach (GameObject obj in spawnObjs) {
 			if (!obj.activeInHierarchy) {

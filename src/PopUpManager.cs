@@ -94,7 +94,7 @@ public class PopUpManager : MonoBehaviour
                 desM.text = "You just reward some Gems";
                 desT.text = "CONGRATULATIONS!";
                 desB.text = "Would you like to get some more free GEMS ?";
-                yesBtn.onClick.AddListener(() => { OnWatchToGetGmes(); });
+                yesBtn.onClick.AddListener(() => { OnWatchToGetGems(); });
                 break;
             case TypeOfMessage.insufficentCoins:
                 title.text = "OOPS!";
@@ -165,7 +165,7 @@ public class PopUpManager : MonoBehaviour
     /// <summary>
     /// Menu calls are skipped when Menu.instance is absent, but the pop-up closes either way.
     /// </summary>
-    void OnWatchToGetGmes()
+    void OnWatchToGetGems()
     {
         if (Menu.instance)
         {

@@ -57,7 +57,7 @@ public class JobTests : GameTest
 		Host.Load("Splash");
 		Host.Run(1);
 		Assert.Equal(2, admob.banners.Count);
-		Assert.Same(admob.banners[1], JGoogleAds.registerdBanners["banner_AdManager"]);
+		Assert.Same(admob.banners[1], JGoogleAds.registeredBanners["banner_AdManager"]);
 	}
 
 	[Fact]
